@@ -74,7 +74,7 @@ public class Level
             touched.SendMessage("OnTrigger" + contact[0] + "2D", Find(contact[2]).GetComponent<Collider2D>());
         }
 
-        foreach (GameObject obj in objects.Where(obj => obj.activeSelf).ToList())
+        foreach (GameObject obj in objects.Where(obj => obj.activeSelf))
             obj.SendMessage("Update");
 
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();

@@ -73,7 +73,7 @@ namespace UnityEngine
         // Calls the method of that name, private or not, on each of the object's scripts.
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>())
             {
                 MethodInfo method = script.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 method?.Invoke(script, method.GetParameters().Length == 0 ? null : new[] { value });
