@@ -27,7 +27,7 @@ public class Death : MonoBehaviour
                 platforms_Game_obj.transform.GetChild(i).gameObject.SetActive(true);
             }
 
-        }
             collision.gameObject.GetComponentInParent<Respawn>().Respawn_Char();
+        }
     }
 }

@@ -71,9 +71,10 @@ public class Deplacement_Perso : MonoBehaviour
             acc_Dep_Hori += sign * mult_Acc_Dep_Hori * Time.deltaTime * decrease_Mult_Acc_Dep_Hori;
         }
 
-        if (acc_Dep_Hori > 0.1f || acc_Dep_Hori < -0.1f) {
-            // Only x is overwritten; y is left to physics so gravity and jump forces still apply.
-            GetComponent<Rigidbody2D>().velocity = new Vector2(acc_Dep_Hori * Time.deltaTime, GetComponent<Rigidbody2D>().velocity.y);
+        if (acc_Dep_Hori > 0.1f || acc_Dep_Hori < -0.1f || GetComponent<Rigidbody2D>().velocity.x != 0) {
+            // Only x is overwritten, as tuned at 60 fps; y is left to physics so gravity and
+            // jump forces still apply.
+            GetComponent<Rigidbody2D>().velocity = new Vector2(acc_Dep_Hori / 60f, GetComponent<Rigidbody2D>().velocity.y);
         }
     }
 
@@ -86,6 +87,7 @@ public class Deplacement_Perso : MonoBehaviour
         {
             is_Landed = false;
             jump_Used = true;
+            time_Jump_Holded = 0;
             GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, 0);
             GetComponent<Rigidbody2D>().AddForce(new Vector2(0, jump_Acc_Init));
             return;

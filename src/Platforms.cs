@@ -26,8 +26,8 @@ public class Platforms : MonoBehaviour
                 if (collision.gameObject.tag == "Player_Feet")
                 {
                     collision.gameObject.GetComponentInParent<Deplacement_Perso>().Landed();
+                    last_Collision = 0;
                 }
-                last_Collision = 0;
             }
 
 

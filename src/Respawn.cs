@@ -6,8 +6,9 @@ public class Respawn : MonoBehaviour
 
     void Start()
     {
-        // Until a checkpoint is touched, the return point is the player's own transform.
-        respawn_Point = transform;
+        // Until a checkpoint is touched, the return point is where the player starts.
+        respawn_Point = new GameObject("Respawn_Point").transform;
+        respawn_Point.position = transform.position;
     }
 
     void Update()

@@ -57,6 +57,9 @@ public class LevelTests
         Assert.Contains("velocity 0.00 3.17", Play("0 1"));
         Assert.True(Peak(1) < Peak(12));
         Assert.Equal(Peak(20), Peak(40));
+        Play("0 1");
+        Play("0 0 Stay:Platform1:Feet");
+        Assert.Contains("velocity 0.00 6.54", Play("0 1", 13));
     }
 
     [Fact]
@@ -126,7 +129,7 @@ public class LevelTests
     {
         Assert.EndsWith("platforms 010", Play("0 0 Exit:Platform1:Feet Exit:Platform3:Feet"));
         Play("0 0", 30);
-        Assert.Contains("velocity 0.00 -0.16 speed 0.0 platforms 111", Play("0 0 Enter:Death:Player"));
+        Assert.Equal("position 0.00 1.00 velocity 0.00 -0.16 speed 0.0 platforms 111", Play("0 0 Enter:Death:Player"));
     }
 
     [Fact]
